@@ -15,7 +15,7 @@ public class EnemyTrigger : MonoBehaviour
 	{
 		if (other.gameObject.CompareTag("Player"))
 		{
-			if (type == Constants.EnemyTriggerType.kEnemyTriggerTypeSmallEnemies)
+			if (type == Constants.EnemyTriggerType.kEnemyTriggerSmall)
 			{
 				creatorPlace.ProvokeSmallEnemies();
 			}

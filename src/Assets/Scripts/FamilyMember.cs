@@ -88,6 +88,7 @@ public class FamilyMember : MonoBehaviour
 
 			CancelInvoke("ReturnBack");
 			isHelping = false;
+			targetTransform = null;
 			GoBackHome();
 
 			IncreaseColliderHeight();
