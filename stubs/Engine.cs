@@ -40,7 +40,7 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
 		}
 
-		static List<T> All<T>() where T : Component => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
+		internal static List<T> All<T>() where T : Component => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 
 		static void Each(string message)
 		{
@@ -437,7 +437,7 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			Vector3 d = direction.normalized;
-			foreach (var c in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.isTrigger).ToList())
+			foreach (var c in Engine.All<Collider>().Where(c => c.enabled && !c.isTrigger))
 			{
 				Bounds b = c.bounds;
 				float near = float.NegativeInfinity, far = float.PositiveInfinity;

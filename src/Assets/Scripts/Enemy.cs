@@ -71,14 +71,15 @@ public class Enemy : MonoBehaviour
 	void FixedUpdate()
 	{
 		rigidbody.velocity = Vector3.zero;
-		Transform player = GameController.SharedController().player.transform;
-		Vector3 direction = player.position - transform.position;
-		direction.y = 0;
 
 		if (!GameController.SharedController().CanInteract || state == Constants.EnemyState.kEnemyFree || state == Constants.EnemyState.kEnemyIdle || state == Constants.EnemyState.kEnemyDead)
 		{
 			return;
 		}
+
+		Player player = GameController.SharedController().player;
+		Vector3 direction = player.transform.position - transform.position;
+		direction.y = 0;
 
 		if (damage == 0)
 		{
@@ -97,7 +98,7 @@ public class Enemy : MonoBehaviour
 			if (attackTime >= 1)
 			{
 				attackTime = 0;
-				GameController.SharedController().player.ApplyDamage(damage);
+				player.ApplyDamage(damage);
 			}
 		}
 	}
