@@ -40,6 +40,7 @@ static class Program
 			{
 				UIButton.current = word.Length > 1 ? GameObject.Find(word[1])?.GetComponent<UIButton>() : null;
 				var clicked = handler;
+				if (clicked.GetType().GetMethod(word[0]) == null) Console.WriteLine("no button calls " + word[0]);
 				clicked.gameObject.SendMessage(word[0]);
 				Run(0.02f);
 				if (handler != clicked) Run(0.02f);
