@@ -168,7 +168,7 @@ public class FamilyMember : MonoBehaviour
 			
 			if (targetTransform.gameObject.activeSelf && targetTransform.GetComponent<Enemy>().State != Constants.EnemyState.kEnemyDead)
 			{
-				bool isDead = targetTransform.GetComponent<Enemy>().ApplyDamage((int)((float)Controller.GetStrength() * 0.1f));
+				bool isDead = targetTransform.GetComponent<Enemy>().ApplyDamage((int)(Controller.GetStrength() * 0.1f));
 				
 				if (isDead)
 				{
