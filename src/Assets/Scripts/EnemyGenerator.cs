@@ -133,9 +133,7 @@ public class EnemyGenerator : MonoBehaviour
 			}
 
 			addValue += Time.deltaTime;
-			float limitVal = 0.12f;
-			limitVal *= 2;
-			if (addValue > limitVal)
+			if (addValue > 0.24f)
 			{
 				currentEnemyType = Constants.EnemyType.kEnemyNone;
 				break;
